@@ -1,0 +1,27 @@
+using BrineMex.Model;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BrineMex.Tests
+{
+    /// <summary>
+    /// The caller's data source, held in memory for the tests.
+    /// </summary>
+    public class MemoryDataSource : IReportDataSource
+    {
+        public List<DataSaubReport> Items { get; } = new List<DataSaubReport>();
+        public List<MessageReport> Messages { get; } = new List<MessageReport>();
+        public WellInfoReport WellInfo { get; set; } = new WellInfoReport();
+
+        public AnalyzeResult Analyze() => DataSourceExtentions.Analyze(this);
+
+        public WellInfoReport GetWellInfo() => WellInfo;
+
+        public IQueryable<MessageReport> GetMessages(DateTime begin, DateTime end)
+            => Messages.Where(m => m.Date >= begin && m.Date <= end).AsQueryable();
+
+        public IQueryable<DataSaubReport> GetDataSaubItems(DateTime begin, DateTime end)
+            => Items.Where(i => i.Date >= begin && i.Date <= end).AsQueryable();
+    }
+}
