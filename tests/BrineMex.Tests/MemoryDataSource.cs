@@ -5,9 +5,6 @@ using System.Linq;
 
 namespace BrineMex.Tests
 {
-    /// <summary>
-    /// The caller's data source, held in memory for the tests.
-    /// </summary>
     public class MemoryDataSource : IReportDataSource
     {
         public List<DataSaubReport> Items { get; } = new List<DataSaubReport>();
