@@ -40,7 +40,7 @@ namespace System
             return date.Kind switch
             {
                 DateTimeKind.Utc => date,
-                DateTimeKind.Local => DateTime.SpecifyKind(date.AddHours(TimeZoneInfo.Local.BaseUtcOffset.TotalHours - offset), DateTimeKind.Utc),
+                DateTimeKind.Local => DateTime.SpecifyKind(date.AddHours(-TimeZoneInfo.Local.BaseUtcOffset.TotalHours - offset), DateTimeKind.Utc),
                 _ => DateTime.SpecifyKind(date.AddHours(-offset), DateTimeKind.Utc)
             };
         }

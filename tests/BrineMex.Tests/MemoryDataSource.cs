@@ -9,11 +9,10 @@ namespace BrineMex.Tests
     {
         public List<DataSaubReport> Items { get; } = new List<DataSaubReport>();
         public List<MessageReport> Messages { get; } = new List<MessageReport>();
-        public WellInfoReport WellInfo { get; set; } = new WellInfoReport();
 
         public AnalyzeResult Analyze() => DataSourceExtentions.Analyze(this);
 
-        public WellInfoReport GetWellInfo() => WellInfo;
+        public WellInfoReport GetWellInfo() => new WellInfoReport();
 
         public IQueryable<MessageReport> GetMessages(DateTime begin, DateTime end)
             => Messages.Where(m => m.Date >= begin && m.Date <= end).AsQueryable();

@@ -43,6 +43,19 @@ namespace BrineMex.Tests
             Assert.Equal(local, local.ToTimeZoneOffsetHours(5));
             Assert.Equal(Start, local.FromTimeZoneOffsetHours(5));
             Assert.Equal(DateTimeKind.Utc, local.FromTimeZoneOffsetHours(5).Kind);
+
+            var tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Assert.Equal(Start.AddHours(-5), Start.ToLocalTime().FromTimeZoneOffsetHours(5));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
     }
 }
