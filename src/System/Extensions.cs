@@ -10,9 +10,9 @@ namespace System
         /// Parameter holds seconds, not milliseconds; null maps to the epoch itself, 1970-01-01
         /// 00:00 UTC.
         /// </summary>
-        public static DateTime FromTimeStamp(int? ms)
+        public static DateTime FromTimeStamp(int? timestamp)
         {
-            return DateTime.UnixEpoch.AddSeconds(ms ?? 0);
+            return DateTime.UnixEpoch.AddSeconds(timestamp ?? 0);
         }
         public static int ToTimeStamp(this DateTime date)
         {
